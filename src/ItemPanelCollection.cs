@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ItemPanelCollection
+{
+	public ItemPanel[] itemPanel;
+}
+
+
+/// <summary>
+/// Serializable so Unity shows these NGUI references in the inspector: four subtype labels with
+/// like-numbered background sprites, plus six bonus sprites.
+/// </summary>
+[Serializable]
+public class ItemPanel
+{
+	public UILabel Subtype1;
+	public UILabel Subtype2;
+	public UILabel Subtype3;
+	public UILabel Subtype4;
+	public UISprite BackgrountSubtypeText1;
+	public UISprite BackgrountSubtypeText2;
+	public UISprite BackgrountSubtypeText3;
+	public UISprite BackgrountSubtypeText4;
+	
+	public UISprite Bonus1; 
+	public UISprite Bonus2; 
+	public UISprite Bonus3; 
+	public UISprite Bonus4;
+	public UISprite Bonus5; 
+	public UISprite Bonus6; 
+	
+	
+}
+
+[Serializable]
+public class ItemPrize
+{
+	public IdentPrizeInPanel[] data;
+	
+}
