@@ -38,7 +38,7 @@ public class LeaderboardManager : MonoBehaviour
         {
             return;
         }
-
+        Social.localUser.Authenticate((bool success) => { });
     }
 
     //show leaderboard
@@ -53,8 +53,10 @@ public class LeaderboardManager : MonoBehaviour
             Social.localUser.Authenticate((bool success) =>
             {
             //handle success or failure
-
+            if (success) Social.ShowLeaderboardUI();
         });
+        else
+            Social.ShowLeaderboardUI();
 
     }
 
@@ -68,8 +70,7 @@ public class LeaderboardManager : MonoBehaviour
 		//report only if they are authenticated:
 		if (Social.localUser.authenticated)
 		{
-		
-		
+			Social.ReportScore(score, SelectedPlateform == SelectPlateform.iOS ? Leaderboard_API.leaderboard_iOS : Leaderboard_API.leaderboard_android, (bool success) => { });
 		}
 
 	}
