@@ -79,12 +79,12 @@ namespace UnityEngine
 			time += deltaTime;
 			frameCount++;
 			MonoBehaviour[] live = Live().ToArray();
-			foreach (MonoBehaviour m in live.Where(m => !m.started))
+			foreach (MonoBehaviour m in live.Where(m => !m.started && Running(m)))
 			{
 				m.started = true;
 				if (Send(m, "Start") is IEnumerator routine) m.StartCoroutine(routine);
 			}
-			foreach (MonoBehaviour m in live.Where(m => !m.destroyed && m.enabled && m.gameObject.activeInHierarchy))
+			foreach (MonoBehaviour m in live.Where(Running))
 			{
 				Send(m, "Update");
 			}
@@ -154,7 +154,12 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Live()
 		{
-			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(m => m.enabled);
+			return objects.SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(Running);
+		}
+
+		static bool Running(MonoBehaviour m)
+		{
+			return !m.destroyed && m.enabled && m.gameObject.activeInHierarchy;
 		}
 
 		// Engine messages log what they throw and the frame goes on, as in Unity.
