@@ -76,6 +76,7 @@ public static class Scenes
 
 		score.LevelBar = Add<UISlider>("LevelBar", Add<CentralView>("CentralView").transform);
 		GameObject levelUp = Make("LevelUp", null, false);
+		Add<UISprite>("LevelUpSprite", levelUp.transform);
 		levelUp.AddComponent<LevelUpView>();
 		levelUp.AddComponent<LevelUpEffect>();
 		levelUp.AddComponent<CloseThroughTime>();

@@ -72,6 +72,8 @@ public class InitPrizePanelData:MonoBehaviour
         }
         
         Init();
+        // Start sets ViewMenu; Unity calls it on the first open alone, so every open calls it.
+        Start();
         // The banner is hidden while the viewer is open and shown again in OnDisable, so the two
         // must stay paired.
         if (AdmobManager.instance != null)
@@ -94,7 +96,7 @@ public class InitPrizePanelData:MonoBehaviour
     {
         if (GameManager.instance)
         {
-        	// ViewMenu makes LevelUpView hide itself while the viewer is shown.
+        	// ViewMenu makes LevelUpView hide its children while the viewer is shown.
         	GameManager.instance.gameMode = GameManager.GameMode.ViewMenu;
         }
     }
@@ -310,7 +312,7 @@ public class InitPrizePanelData:MonoBehaviour
         }
 
         viewTextBackground.SetActive(true);
-		viewTextBackground.transform.localRotation = new Quaternion(0, 0, 0, 0);
+		viewTextBackground.transform.localRotation = Quaternion.identity;
 
         //Update Text
 

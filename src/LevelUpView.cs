@@ -8,14 +8,15 @@ public class LevelUpView : MonoBehaviour
 
 	void Update () 
 	{
-		// Hidden while the prize viewer holds the game in ViewMenu mode.
+		// Its children are hidden while the prize viewer holds the game in ViewMenu mode. The object
+		// itself stays active, so that Update runs and shows them again once the viewer closes.
 		if (GameManager.instance.gameMode == GameManager.GameMode.ViewMenu)
 		{
-			gameObject.SetActive(false);
+			foreach (Transform child in transform) child.gameObject.SetActive(false);
 		}
 		else
 		{
-			gameObject.SetActive(true);
+			foreach (Transform child in transform) child.gameObject.SetActive(true);
 		}
 	}
 }

@@ -133,8 +133,9 @@ public class ReadWriteDataManager : MonoBehaviour
 
             int curPasseeds = (int)(curTime - _tmpLastExit).TotalSeconds;
 
-            // One coin per full 300 seconds away, e.g. 1000 seconds adds 3 coins.
-            int add = curPasseeds / 300;
+            // One coin per full 300 seconds away, e.g. 1000 seconds adds 3 coins; a clock set back
+            // adds none.
+            int add = System.Math.Max(curPasseeds, 0) / 300;
 
             int start = System.Convert.ToInt32(_count);
 
@@ -162,11 +163,12 @@ public class ReadWriteDataManager : MonoBehaviour
         int coinCount;
         coinCount = MyPlayerPrefs.GetInt("coin_count");
 
-        // A zero coin count is treated as no old save: nothing else is loaded and the old file is
-        // kept.
+        // A zero coin count is treated as no old save: nothing else is loaded, and the old file is
+        // deleted so that later starts read the JSON save.
         if (coinCount == 0)
         {
             Debug.Log("Coin count is not saved.");
+            saveManager.DeleteData();
             return;
         }
 

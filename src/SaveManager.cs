@@ -35,10 +35,11 @@ public class SaveManager
         // Returns null when no save file exists; callers treat null as nothing to load.
         if (File.Exists(savePath))
         {
-            StreamReader sr = new StreamReader(savePath);
-            string strData = sr.ReadToEnd();
-            userdData = JsonReader.Deserialize<UserData1>(strData);
-            sr.Close();
+            using (StreamReader sr = new StreamReader(savePath))
+            {
+                string strData = sr.ReadToEnd();
+                userdData = JsonReader.Deserialize<UserData1>(strData);
+            }
         }
         return userdData;
 
@@ -118,9 +119,10 @@ public class SaveManager
             string json = str.ToString();
             // CreateText overwrites any earlier save in full; a failure while writing can leave a
             // partial file.
-            StreamWriter oFile = File.CreateText(savePath);
-            oFile.Write(json);
-            oFile.Close();
+            using (StreamWriter oFile = File.CreateText(savePath))
+            {
+                oFile.Write(json);
+            }
         }
     }
 

@@ -108,12 +108,15 @@ public class SaveTests : GameTest
 	}
 
 	[Fact]
-	public void OldSaveWithNoCoinsIsKeptAndOnlyItsMuteIsRead()
+	public void OldSaveWithNoCoinsGivesOnlyItsMuteAndLaterStartsReadTheSave()
 	{
 		File.WriteAllLines(OldSavePath, new[] { "mute=1", "coin_count=0", "score=250" });
 		StartGame();
 		Assert.True(GameManager.instance.Mute);
 		Assert.Equal("0", Score.Score);
-		Assert.True(File.Exists(OldSavePath));
+		Assert.False(File.Exists(OldSavePath));
+		SaveAway("10", 0);
+		Restart();
+		Assert.Equal("250", Score.Score);
 	}
 }

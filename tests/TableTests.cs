@@ -152,9 +152,16 @@ public class TableTests : GameTest
 		Wait(2.1f);
 		Assert.False(levelUp.activeSelf);
 		levelUp.SetActive(true);
-		Find("PrizeViewer").SetActive(true);
-		Host.Frame(1f / 30);
-		Assert.False(levelUp.activeSelf);
+		GameObject viewer = Find("PrizeViewer");
+		for (int open = 0; open < 2; open++)
+		{
+			viewer.SetActive(true);
+			Host.Frame(1f / 30);
+			Assert.False(Find("LevelUpSprite").activeSelf);
+			viewer.SetActive(false);
+			Host.Frame(1f / 30);
+			Assert.True(Find("LevelUpSprite").activeInHierarchy);
+		}
 	}
 
 	[Fact]

@@ -204,7 +204,8 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component
+	// Enumerating a Transform gives its direct children, as in Unity.
+	public class Transform : Component, IEnumerable
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -244,6 +245,11 @@ namespace UnityEngine
 		public Transform Find(string name)
 		{
 			return children.FirstOrDefault(c => c.name == name);
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return children.GetEnumerator();
 		}
 	}
 }
