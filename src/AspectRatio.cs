@@ -21,7 +21,7 @@ public static class AspectRatio{
 	}
 	
 	public static Vector2 GetAspectRatio(Vector2 xy){
-		float unit = (float)xy.x / (float)xy.y;
+		float unit = xy.x / xy.y;
 		int count = 0;
 		while(true){
 			count += 1;
@@ -49,7 +49,7 @@ public static class AspectRatio{
 	}
 	
 	public static Vector2 GetAspectRatio(Vector2 xy, bool debug){
-		float unit = (float)xy.x / (float)xy.y;
+		float unit = xy.x / xy.y;
 		int count = 0;
 		while(true){
 			count += 1;

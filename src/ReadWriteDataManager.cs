@@ -193,8 +193,8 @@ public class ReadWriteDataManager : MonoBehaviour
             string coinName = "coin" + i.ToString();
             string attrName;
             attrName = coinName + "_cointype"; cointype = MyPlayerPrefs.GetInt(attrName, 0);
-            attrName = coinName + "_prizetype"; prizetype = (int)MyPlayerPrefs.GetInt(attrName, 0);
-            attrName = coinName + "_prizesubtype"; prizesubtype = (int)MyPlayerPrefs.GetInt(attrName, 0);
+            attrName = coinName + "_prizetype"; prizetype = MyPlayerPrefs.GetInt(attrName, 0);
+            attrName = coinName + "_prizesubtype"; prizesubtype = MyPlayerPrefs.GetInt(attrName, 0);
             attrName = coinName + "_posx"; p.x = MyPlayerPrefs.GetFloat(attrName);
             attrName = coinName + "_posy"; p.y = MyPlayerPrefs.GetFloat(attrName);
             attrName = coinName + "_posz"; p.z = MyPlayerPrefs.GetFloat(attrName);
