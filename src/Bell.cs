@@ -35,8 +35,7 @@ public class Bell : MonoBehaviour
 			Decrement();
 			if (SoundManager.instance) 
 			{
-				SoundManager.SoundType sound = SoundManager.SoundType.Sound_Shake;
-				SoundManager.instance.PlayPointSound(sound, transform.position);
+				SoundManager.instance.PlayPointSound(SoundManager.SoundType.Sound_Shake, transform.position);
 			}
 		}
 	}

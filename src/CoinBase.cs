@@ -86,9 +86,8 @@ public class CoinBase : MonoBehaviour
 		// here.
 		if (cointType == CoinType.Normal) {
 			if (soundManager != null && soundIsPlay == false) {
-				SoundManager.SoundType sound = SoundManager.SoundType.Sound_CoinOnTable;
 				soundIsPlay = true;
-				soundManager.PlayPointSound (sound, transform.position);
+				soundManager.PlayPointSound (SoundManager.SoundType.Sound_CoinOnTable, transform.position);
 			}	
 		}
 
@@ -120,9 +119,8 @@ public class CoinBase : MonoBehaviour
 			gameManager.VibroCollisionCount = 10;
 			gameManager.VibrateMainBet ();
 			if (soundManager != null && soundIsPlay == false) {
-				SoundManager.SoundType sound = SoundManager.SoundType.Sound_Shake;
 				soundIsPlay = true;
-				SoundManager.instance.PlayPointSound (sound, transform.position);
+				SoundManager.instance.PlayPointSound (SoundManager.SoundType.Sound_Shake, transform.position);
 			}	
 		}
 

@@ -439,8 +439,6 @@ public class InitPrizePanelData:MonoBehaviour
     /// </summary>
     private Texture GetTexture()
     {
-        Texture baseTexture = null;
-
         float proportion = 1;
         if (Screen.height > 1024)
         {
@@ -454,10 +452,9 @@ public class InitPrizePanelData:MonoBehaviour
         ViewCamera.Render();
 
 
-        baseTexture = renderTexture;
         ViewCamera.targetTexture = null;
         ViewCamera.enabled = false;
-        return baseTexture;
+        return renderTexture;
     }
 
 

@@ -147,8 +147,6 @@ public class PrizeManager : MonoBehaviour
 
             if (SoundManager.instance)
           {
-              SoundManager.SoundType _tmp;
-              _tmp = SoundManager.instance.GetSoundTypeOfCoin(curcoin);
               SoundManager.instance.PlayPointSound(SoundManager.SoundType.Sound_PrizeGenerated, curcoin.transform.position);
          }
         }
@@ -175,7 +173,6 @@ public class PrizeManager : MonoBehaviour
             // of attempts produce a prize.
             if (dec > gameManager.randomizer.BorderCreatePrize)
             {
-                string prizeName = "Prize" + prizeRandom.ToString() + "_" + prizeCategory.ToString();
                 GenerateTypePrize(prizeRandom, prizeCategory, PrizeGeneratePoint.position, PrizeGeneratePoint.rotation);
             }
         }
@@ -183,9 +180,7 @@ public class PrizeManager : MonoBehaviour
 
     int GetSubTypeCount( int type, int subType)
     {
-        int num = 0;
-
-        return num;
+        return 0;
 
 
     }
@@ -410,7 +405,6 @@ public class PrizeManager : MonoBehaviour
     {
         int j = 0;
         int value = 0;
-        int curValue = 0;
 
         // Only the first-subtype count of each type is read; type 0 shortens gen_max_time, type 8
         // lowers the interval, type 9 raises gen_max_coins, e.g. 3 prizes give 40 + 30 = 70.
@@ -429,8 +423,7 @@ public class PrizeManager : MonoBehaviour
                 gameManager.settings.GenerateTimeInteral -= value * 2;
                     break;
                 case 9:
-                    curValue = 40;
-                    GameManager.instance.gen_max_coins = curValue +  value * 10;
+                    GameManager.instance.gen_max_coins = 40 + value * 10;
                     break;
             }
         }
@@ -453,8 +446,7 @@ public class PrizeRootTypeList
 
             for (int j = 0; j < 10; j++)
             {
-                PrizeSubTypelist _tmp = new PrizeSubTypelist();
-                SubTypeList.Add(_tmp);
+                SubTypeList.Add(new PrizeSubTypelist());
             }
         }
     }

@@ -121,10 +121,10 @@ public class ReadWriteDataManager : MonoBehaviour
 
         // Both values are stored as strings; a non-numeric count or an unparsable time makes
         // Convert throw.
-        int _test = System.Convert.ToInt32(_count);
+        int start = System.Convert.ToInt32(_count);
 
         // Refill applies only below 40 and never lifts the count above 40.
-        if (_test < 40)
+        if (start < 40)
         {
 
             System.DateTime _tmpLastExit = System.Convert.ToDateTime(time);
@@ -136,8 +136,6 @@ public class ReadWriteDataManager : MonoBehaviour
             // One coin per full 300 seconds away, e.g. 1000 seconds adds 3 coins; a clock set back
             // adds none.
             int add = System.Math.Max(curPasseeds, 0) / 300;
-
-            int start = System.Convert.ToInt32(_count);
 
             int _retValue = start + add;
 
@@ -160,8 +158,7 @@ public class ReadWriteDataManager : MonoBehaviour
         gameManager.Mute = MyPlayerPrefs.GetBool("mute");
 
         // get coins count
-        int coinCount;
-        coinCount = MyPlayerPrefs.GetInt("coin_count");
+        int coinCount = MyPlayerPrefs.GetInt("coin_count");
 
         // A zero coin count is treated as no old save: nothing else is loaded, and the old file is
         // deleted so that later starts read the JSON save.

@@ -49,9 +49,7 @@ public class SaveManager
     {
         get
         {
-            string _savepath = string.Empty;
-            _savepath = Application.persistentDataPath + "/PlayerData.txt";
-            return _savepath;
+            return Application.persistentDataPath + "/PlayerData.txt";
         }
     }
 
@@ -134,21 +132,14 @@ public class SaveManager
     {
         get
         {
-            string _convertpath = string.Empty;
-            _convertpath = Application.persistentDataPath + "/PlayerPrefs.txt";
-            return _convertpath;
+            return Application.persistentDataPath + "/PlayerPrefs.txt";
         }
     }
 
     public bool Convert()
     {
-        bool ret = false;
         // Only the existence of PlayerPrefs.txt marks an old-format save to migrate.
-        if (File.Exists(convetPath))
-        {
-            ret = true;
-        }
-        return ret;
+        return File.Exists(convetPath);
     }
 
     public void DeleteData()
@@ -161,12 +152,7 @@ public class SaveManager
 
     private string SaveTime()
     {
-        string _time = string.Empty;
-
-        _time = System.DateTime.Now.ToString();
-
-
-        return _time;
+        return System.DateTime.Now.ToString();
     }
 }
 
