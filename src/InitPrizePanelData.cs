@@ -123,7 +123,7 @@ public class InitPrizePanelData:MonoBehaviour
     /// </summary>
     private void DisableBonus()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < prize_row_count; i++)
         {
             for (int j = 0; j < 6; j++)
             {
@@ -165,11 +165,11 @@ public class InitPrizePanelData:MonoBehaviour
         int size;
         bool fFull = false;
         int subTypeCount;
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < prize_row_count; i++)
         {
 			// The cap of six matches the Bonus1 to Bonus6 markers.
 			subTypeCount = 6;
-            for (int j = 0; j < 4; j++)
+            for (int j = 0; j < prize_col_count; j++)
             {
                 switch (j)
                 {
