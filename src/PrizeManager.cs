@@ -117,10 +117,10 @@ public class PrizeManager : MonoBehaviour
     {
         // Random.Range with ints excludes the upper bound: type is 1..10 and subtype 1..4,
         // matching the PrizeN_M fields.
-        int prizeRandom = Random.Range(1, 11);
-        int prizeType = Random.Range(1, 5);
+        int prizeType = Random.Range(1, 11);
+        int prizeSubType = Random.Range(1, 5);
 
-        GenerateTypePrize(prizeRandom, prizeType, PrizeGeneratePoint.position, PrizeGeneratePoint.rotation);
+        GenerateTypePrize(prizeType, prizeSubType, PrizeGeneratePoint.position, PrizeGeneratePoint.rotation);
 
     }
 
@@ -163,8 +163,8 @@ public class PrizeManager : MonoBehaviour
             // a full interval.
             lastTimeGenerate = Time.time;
 
-            int prizeRandom = Random.Range(1, 11);
-            int prizeCategory = Random.Range(1, 5);
+            int prizeType = Random.Range(1, 11);
+            int prizeSubType = Random.Range(1, 5);
 
 
             float dec  = Random.Range(0, 1.0f);
@@ -173,7 +173,7 @@ public class PrizeManager : MonoBehaviour
             // of attempts produce a prize.
             if (dec > gameManager.randomizer.BorderCreatePrize)
             {
-                GenerateTypePrize(prizeRandom, prizeCategory, PrizeGeneratePoint.position, PrizeGeneratePoint.rotation);
+                GenerateTypePrize(prizeType, prizeSubType, PrizeGeneratePoint.position, PrizeGeneratePoint.rotation);
             }
         }
     }
